@@ -47,6 +47,10 @@ class Page:
                           "TreeView1_PopulatedStates": expanded})
 
 
+def empty_tables():
+    sql("DELETE FROM tbChallanItems; DELETE FROM tbChallanMaster; DELETE FROM tbCustMaster")
+
+
 def put_rows():
     sql("INSERT INTO tbCustMaster (CustID, CustNm) VALUES (11, 'Acme'), (12, 'Beta');"
         "INSERT INTO tbChallanMaster (ChallanID, CustID, Cust_Challanno) VALUES (21, 11, 'CH-A1'), (22, 12, 'CH-B1'), (23, 11, 'CH-A2');"
@@ -84,7 +88,7 @@ def test_empty_levels_add_no_children():
     page = Page()
     assert texts(page.expand("0_1", "12")) == []
     assert texts(page.expand("0_0_1_0", "31")) == []
-    sql("DELETE FROM tbChallanItems; DELETE FROM tbChallanMaster; DELETE FROM tbCustMaster")
+    empty_tables()
     assert texts(Page().expand("0", "Customers")) == []
 
 
@@ -99,7 +103,7 @@ def main():
     passed = failed = 0
     try:
         URL = started.stdout.split()[-1]
-        sql("DELETE FROM tbChallanItems; DELETE FROM tbChallanMaster; DELETE FROM tbCustMaster")
+        empty_tables()
         put_rows()
         for name, test in [(n, t) for n, t in globals().items() if n.startswith("test_")]:
             try:
