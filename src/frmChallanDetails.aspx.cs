@@ -161,9 +161,8 @@ public partial class MasterForms_frmChallanDetails : System.Web.UI.Page
             TreeNode child = new TreeNode();
             child.Text = row[1].ToString();
             child.Value = row[0].ToString();
-            // Item nodes are also marked populate-on-demand, so expanding one raises this event at
-            // depth 3 and adds nothing.
-            child.PopulateOnDemand = true;
+            // Items are the last level: nothing populates depth 3, so they get no expander.
+            child.PopulateOnDemand = false;
             child.SelectAction = TreeNodeSelectAction.SelectExpand;
             parentNode.ChildNodes.Add(child);
 
