@@ -23,7 +23,7 @@ public partial class MasterForms_frmChallanDetails : System.Web.UI.Page
     }
     private void FillCustomers(TreeNode parent)
     {
-        DataSet dsUsers = new DataSet();
+        DataSet dsCustomers = new DataSet();
         dbobj.dbManager.Open();
         // The count passed here must match the number of AddParameters calls that follow, indexed
         // 0 to 9.
@@ -38,15 +38,15 @@ public partial class MasterForms_frmChallanDetails : System.Web.UI.Page
         dbobj.dbManager.AddParameters(7, "@ResultId", 0, ParameterDirection.Output);
         dbobj.dbManager.AddParameters(8, "@OutParaID", "inoutparam", ParameterDirection.Output, 150);
         dbobj.dbManager.AddParameters(9, "@OutParaTable", "inoutparam", ParameterDirection.Output, 150);
-        dsUsers = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbCustMaster");
+        dsCustomers = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbCustMaster");
 
         // Both checks guard against the procedure returning no table or no rows, in which case no
         // children are added.
-        if (dsUsers.Tables.Count > 0)
+        if (dsCustomers.Tables.Count > 0)
         {
-            if (dsUsers.Tables[0].Rows.Count > 0)   
+            if (dsCustomers.Tables[0].Rows.Count > 0)   
             {
-                foreach (DataRow row in dsUsers.Tables[0].Rows)
+                foreach (DataRow row in dsCustomers.Tables[0].Rows)
                 {
                     TreeNode child = new TreeNode();                    
                     child.Text = row["custnm"].ToString();
@@ -71,7 +71,7 @@ public partial class MasterForms_frmChallanDetails : System.Web.UI.Page
     /// </summary>
     private void PopulateRootLevel()
     {
-        DataSet dsUsers = new DataSet();
+        DataSet dsCustomers = new DataSet();
         dbobj.dbManager.Open();
         dbobj.dbManager.CreateParameters(10);
         dbobj.dbManager.AddParameters(0, "@flag", 6, ParameterDirection.Input);
@@ -84,11 +84,11 @@ public partial class MasterForms_frmChallanDetails : System.Web.UI.Page
         dbobj.dbManager.AddParameters(7, "@ResultId", 0, ParameterDirection.Output);
         dbobj.dbManager.AddParameters(8, "@OutParaID", "inoutparam", ParameterDirection.Output, 150);
         dbobj.dbManager.AddParameters(9, "@OutParaTable", "inoutparam", ParameterDirection.Output, 150);
-        dsUsers = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbCustMaster");
+        dsCustomers = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbCustMaster");
 
-        if (dsUsers.Tables.Count > 0)
+        if (dsCustomers.Tables.Count > 0)
         {
-            if (dsUsers.Tables[0].Rows.Count > 0)
+            if (dsCustomers.Tables[0].Rows.Count > 0)
             {
             }
         }
@@ -96,7 +96,7 @@ public partial class MasterForms_frmChallanDetails : System.Web.UI.Page
 
       private void Populatechallan(TreeNode parentNode)
       {
-          DataSet dsUsers = new DataSet();
+          DataSet dsChallans = new DataSet();
           dbobj.dbManager.Open();
           dbobj.dbManager.CreateParameters(14);
           dbobj.dbManager.AddParameters(0, "@flag", 6, ParameterDirection.Input);
@@ -114,12 +114,12 @@ public partial class MasterForms_frmChallanDetails : System.Web.UI.Page
           dbobj.dbManager.AddParameters(11, "@ResultId", 0, ParameterDirection.Output);
           dbobj.dbManager.AddParameters(12, "@OutParaID", "inoutparam", ParameterDirection.Output, 150);
           dbobj.dbManager.AddParameters(13, "@OutParaTable", "inoutparam", ParameterDirection.Output, 150);
-          dsUsers = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbChallanMaster");
+          dsChallans = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbChallanMaster");
 
 
         // Unlike FillCustomers, this reads Tables[0] without checking, so a result with no tables
         // throws here.
-        foreach (DataRow row in dsUsers.Tables[0].Rows)
+        foreach (DataRow row in dsChallans.Tables[0].Rows)
         {
             TreeNode child = new TreeNode();
             // Columns are read by position: column 0 is the id kept in Value, column 1 the display
@@ -134,7 +134,7 @@ public partial class MasterForms_frmChallanDetails : System.Web.UI.Page
       }
       private void PopulateChallanItems(TreeNode parentNode)
       {
-          DataSet dsUsers = new DataSet();
+          DataSet dsItems = new DataSet();
           dbobj.dbManager.Open();
           dbobj.dbManager.CreateParameters(14);
           dbobj.dbManager.AddParameters(0, "@flag", 7, ParameterDirection.Input);
@@ -152,11 +152,11 @@ public partial class MasterForms_frmChallanDetails : System.Web.UI.Page
           dbobj.dbManager.AddParameters(11, "@ResultId", 0, ParameterDirection.Output);
           dbobj.dbManager.AddParameters(12, "@OutParaID", "inoutparam", ParameterDirection.Output, 150);
           dbobj.dbManager.AddParameters(13, "@OutParaTable", "inoutparam", ParameterDirection.Output, 150);
-          dsUsers = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbChallanMaster");
+          dsItems = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbChallanMaster");
 
 
         // Reads Tables[0] without checking, so a result with no tables throws here.
-        foreach (DataRow row in dsUsers.Tables[0].Rows)
+        foreach (DataRow row in dsItems.Tables[0].Rows)
         {
             TreeNode child = new TreeNode();
             child.Text = row[1].ToString();
