@@ -23,7 +23,6 @@ public partial class MasterForms_frmChallanDetails : System.Web.UI.Page
     }
     private void FillCustomers(TreeNode parent)
     {
-        DataSet dsCustomers = new DataSet();
         dbobj.dbManager.Open();
         // The count passed here must match the number of AddParameters calls that follow, indexed
         // 0 to 9.
@@ -38,7 +37,7 @@ public partial class MasterForms_frmChallanDetails : System.Web.UI.Page
         dbobj.dbManager.AddParameters(7, "@ResultId", 0, ParameterDirection.Output);
         dbobj.dbManager.AddParameters(8, "@OutParaID", "inoutparam", ParameterDirection.Output, 150);
         dbobj.dbManager.AddParameters(9, "@OutParaTable", "inoutparam", ParameterDirection.Output, 150);
-        dsCustomers = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbCustMaster");
+        DataSet dsCustomers = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbCustMaster");
 
         // Both checks guard against the procedure returning no table or no rows, in which case no
         // children are added.
@@ -71,7 +70,6 @@ public partial class MasterForms_frmChallanDetails : System.Web.UI.Page
     /// </summary>
     private void PopulateRootLevel()
     {
-        DataSet dsCustomers = new DataSet();
         dbobj.dbManager.Open();
         dbobj.dbManager.CreateParameters(10);
         dbobj.dbManager.AddParameters(0, "@flag", 6, ParameterDirection.Input);
@@ -84,7 +82,7 @@ public partial class MasterForms_frmChallanDetails : System.Web.UI.Page
         dbobj.dbManager.AddParameters(7, "@ResultId", 0, ParameterDirection.Output);
         dbobj.dbManager.AddParameters(8, "@OutParaID", "inoutparam", ParameterDirection.Output, 150);
         dbobj.dbManager.AddParameters(9, "@OutParaTable", "inoutparam", ParameterDirection.Output, 150);
-        dsCustomers = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbCustMaster");
+        DataSet dsCustomers = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbCustMaster");
 
         if (dsCustomers.Tables.Count > 0)
         {
@@ -96,14 +94,13 @@ public partial class MasterForms_frmChallanDetails : System.Web.UI.Page
 
       private void Populatechallan(TreeNode parentNode)
       {
-          DataSet dsChallans = new DataSet();
           dbobj.dbManager.Open();
           dbobj.dbManager.CreateParameters(14);
           dbobj.dbManager.AddParameters(0, "@flag", 6, ParameterDirection.Input);
           dbobj.dbManager.AddParameters(1, "@ChallanID", 0, ParameterDirection.Input);
           dbobj.dbManager.AddParameters(2, "@ChallanDate", DateTime.Now, ParameterDirection.Input);
           // Value holds the customer id set in FillCustomers.
-          dbobj.dbManager.AddParameters(3, "@CustID", (string)parentNode.Value, ParameterDirection.Input);
+          dbobj.dbManager.AddParameters(3, "@CustID", parentNode.Value, ParameterDirection.Input);
           dbobj.dbManager.AddParameters(4, "@Cust_Challanno", "", ParameterDirection.Input);
           dbobj.dbManager.AddParameters(5, "@Cust_ChallanDate", DateTime.Now, ParameterDirection.Input);
           dbobj.dbManager.AddParameters(6, "@Challan_Description", "", ParameterDirection.Input);
@@ -114,7 +111,7 @@ public partial class MasterForms_frmChallanDetails : System.Web.UI.Page
           dbobj.dbManager.AddParameters(11, "@ResultId", 0, ParameterDirection.Output);
           dbobj.dbManager.AddParameters(12, "@OutParaID", "inoutparam", ParameterDirection.Output, 150);
           dbobj.dbManager.AddParameters(13, "@OutParaTable", "inoutparam", ParameterDirection.Output, 150);
-          dsChallans = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbChallanMaster");
+          DataSet dsChallans = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbChallanMaster");
 
 
         // Unlike FillCustomers, this reads Tables[0] without checking, so a result with no tables
@@ -134,12 +131,11 @@ public partial class MasterForms_frmChallanDetails : System.Web.UI.Page
       }
       private void PopulateChallanItems(TreeNode parentNode)
       {
-          DataSet dsItems = new DataSet();
           dbobj.dbManager.Open();
           dbobj.dbManager.CreateParameters(14);
           dbobj.dbManager.AddParameters(0, "@flag", 7, ParameterDirection.Input);
           // Value holds the challan id set in Populatechallan.
-          dbobj.dbManager.AddParameters(1, "@ChallanID", (string)parentNode.Value, ParameterDirection.Input);
+          dbobj.dbManager.AddParameters(1, "@ChallanID", parentNode.Value, ParameterDirection.Input);
           dbobj.dbManager.AddParameters(2, "@ChallanDate", DateTime.Now, ParameterDirection.Input);
           dbobj.dbManager.AddParameters(3, "@CustID", "0", ParameterDirection.Input);
           dbobj.dbManager.AddParameters(4, "@Cust_Challanno", "", ParameterDirection.Input);
@@ -152,7 +148,7 @@ public partial class MasterForms_frmChallanDetails : System.Web.UI.Page
           dbobj.dbManager.AddParameters(11, "@ResultId", 0, ParameterDirection.Output);
           dbobj.dbManager.AddParameters(12, "@OutParaID", "inoutparam", ParameterDirection.Output, 150);
           dbobj.dbManager.AddParameters(13, "@OutParaTable", "inoutparam", ParameterDirection.Output, 150);
-          dsItems = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbChallanMaster");
+          DataSet dsItems = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbChallanMaster");
 
 
         // Reads Tables[0] without checking, so a result with no tables throws here.
